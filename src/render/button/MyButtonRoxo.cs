@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace CongressoApp.render.button
+{
+    public class MyButtonRoxo:Button
+    {
+    }
+   
+}
