@@ -9,7 +9,7 @@ namespace CongressoApp.View
         {
             Detail = new NavigationPage(new Detail ());
 
-            Master = new Menu();
+            Master = new Shared.Menu();
 
             // Registered only after Detail and Master are set, so anything reaching the page
             // through App finds both filled.

@@ -1,5 +1,4 @@
 using CongressoApp.View.Listas;
-using CongressoApp.View.Main;
 using Rg.Plugins.Popup.Services;
 using System;
 using System.ComponentModel;

@@ -10,7 +10,7 @@ namespace CongressoApp.ViewModel
     public class MenuViewModel
     {
         public List<Menu> Menus { get; set; }
-        private readonly Repository<User> userRepository;
+        private readonly Repository<User> userRepository = new Repository<User>();
         public MenuViewModel()
         {
             Menus = new List<Menu>();

@@ -70,7 +70,7 @@ namespace CongressoApp.Services.Server
         {
             try
             {
-                string pathComplet = string.Format("{0}/api/Usuarios", _server.HostServer);
+                string pathComplet = string.Format("{0}api/Usuarios", _server.HostServer);
 
                 var handle = new HttpClient();
 
@@ -123,8 +123,10 @@ namespace CongressoApp.Services.Server
         private void AlterarCadastrar(User user, People people)
         {
             var usuarioatual = BuscarFileUsuario();
-            if (usuarioatual == null || string.IsNullOrEmpty(usuarioatual.Login))
+            if (usuarioatual == null || usuarioatual.Id != user.Id)
             {
+                userRepository.DeleteAll(user);
+                peopleRepository.DeleteAll(people);
                 userRepository.Cadastrar(user);
                 peopleRepository.Cadastrar(people);
             }

@@ -14,7 +14,7 @@ namespace CongressoApp.Services.Server
     {
         private readonly Repository<User> userRepository;
 
-       public string HostServer = "https://api.eventos.example/";
+       public string HostServer = Environment.GetEnvironmentVariable("CONGRESSO_API_URL") ?? "https://api.eventos.example/";
 
 
         public ServerConection()

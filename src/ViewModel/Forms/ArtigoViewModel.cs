@@ -33,7 +33,7 @@ namespace CongressoApp.ViewModel.Forms
 
         public bool _Loading;
 
-        private string Message;
+        public string Message { get; set; }
 
         /// <summary>
         /// Reads as the inverse of _Loading. IsLoading copies its value here, so Loading is true
@@ -104,6 +104,8 @@ namespace CongressoApp.ViewModel.Forms
                 StatusMessage = false;
                 Message = null;
             }
+            OnPropertyChanged(nameof(StatusMessage));
+            OnPropertyChanged(nameof(Message));
             // Colour and label come only from Corrigido: green "Corrigido" or "#563E7C"
             // "Aguardando Correção".
             foreach (var item in SolicitacaoDeCorrecao)

@@ -79,7 +79,7 @@ namespace CongressoApp.ViewModel.Forms
 
         void Campos()
         {
-            if (Telefone.Longitude != null && Telefone.Longitude > 1 && Telefone.Latitude != null || Telefone.Latitude != null && Telefone.Latitude > 1)
+            if (Telefone.Longitude != null && Telefone.Longitude != 0 && Telefone.Latitude != null || Telefone.Latitude != null && Telefone.Latitude != 0)
                 AtivaMaps = true;
 
             if (!string.IsNullOrEmpty(Telefone.Celular))

@@ -1,6 +1,5 @@
 using CongressoApp.Model;
 using CongressoApp.Services.Server;
-using CongressoApp.View.Modal;
 using CongressoApp.View.Shared;
 using Rg.Plugins.Popup.Services;
 using System;
