@@ -3,6 +3,7 @@ using CongressoApp.Data.Services;
 using CongressoApp.View;
 using CongressoApp.View.Auth;
 using CongressoApp.View.Listas;
+using System.Linq;
 using Xamarin.Forms;
 using Xunit;
 
@@ -27,7 +28,7 @@ namespace CongressoApp.Tests
 
             Na<Detail>();
             Assert.IsType<MasterDetail>(Application.Current.MainPage);
-            Guardado("ana");
+            Assert.Equal("ana", new Repository<User>().Get()?.Login);
             Assert.Equal("Souza", new Repository<People>().Get().Sobrenome);
 
             Iniciar();
@@ -45,7 +46,7 @@ namespace CongressoApp.Tests
         }
 
         [Fact]
-        public void Wrong_password_gives_an_alert_and_the_form_again()
+        public void Wrong_password_or_a_profile_without_person_data_give_an_alert_and_the_form_again()
         {
             Iniciar();
             Entrar("ana", "errada");
@@ -53,6 +54,11 @@ namespace CongressoApp.Tests
             EsperarLinha("Alert: Message: Usuário ou Senha inválido [Ok]");
             var login = Na<Login>();
             Esperar(() => ((ViewModel.Auth.LoginViewModel)login.BindingContext).Loading, pronto => pronto);
+            Assert.Null(new Repository<User>().Get());
+
+            Entrar("carla", "carla123");
+            Esperar(() => Linhas.Count(l => l.StartsWith("Alert: Message: ")), alertas => alertas == 2);
+            Assert.IsType<Login>(Atual);
             Assert.Null(new Repository<User>().Get());
         }
 
@@ -82,16 +88,20 @@ namespace CongressoApp.Tests
         }
 
         [Fact]
-        public void A_refused_token_is_renewed_at_start_with_the_stored_password_or_else_login_shows()
+        public void A_token_is_kept_while_the_API_is_unreachable_and_renewed_at_start_with_the_stored_password_or_else_login_shows()
         {
             Iniciar();
             Entrar("ana", "ana123");
             var antigo = Guardado("ana").Access_token;
+            System.Environment.SetEnvironmentVariable("CONGRESSO_API_URL", "http://127.0.0.1:1/");
+            Iniciar();
+            Assert.Equal(antigo, new Repository<User>().Get().Access_token);
             System.Environment.SetEnvironmentVariable("CONGRESSO_API_URL", IniciarApi());
 
             Iniciar();
             Assert.IsType<Detail>(Atual);
-            var usuario = Esperar(() => Guardado("ana"), u => u.Access_token != antigo);
+            var usuario = new Repository<User>().Get();
+            Assert.NotEqual(antigo, usuario.Access_token);
             Clicar(Atual, "Meus Artigos");
             Lista<Model.Artigo>(Na<ArtigosView>(), 2);
 

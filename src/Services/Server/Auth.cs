@@ -43,7 +43,7 @@ namespace CongressoApp.Services.Server
                     var usuario = JsonConvert.DeserializeObject<Usuario>(result);
                     if (usuario != null && !string.IsNullOrEmpty(usuario.Access_token))
                     {
-                        DadosUsuario(usuario.Access_token);
+                        await DadosUsuario(usuario.Access_token).ConfigureAwait(false);
                         return true;
                     }
                     else
@@ -66,7 +66,7 @@ namespace CongressoApp.Services.Server
 
         }
 
-        async void DadosUsuario(string token)
+        async Task DadosUsuario(string token)
         {
             try
             {
@@ -77,8 +77,8 @@ namespace CongressoApp.Services.Server
                 var requestDono = new HttpRequestMessage(HttpMethod.Options, pathComplet);
                 string connection = string.Format("bearer {0}", token);
                 handle.DefaultRequestHeaders.Add("Authorization", connection);
-                var responseDono = await handle.SendAsync(requestDono);
-                var resultDono = await responseDono.Content.ReadAsStringAsync();
+                var responseDono = await handle.SendAsync(requestDono).ConfigureAwait(false);
+                var resultDono = await responseDono.Content.ReadAsStringAsync().ConfigureAwait(false);
                 var usuario = JsonConvert.DeserializeObject<Usuario>(resultDono);
                 usuario.Access_token = token;
                 CreatedUsuario(usuario);
@@ -92,7 +92,7 @@ namespace CongressoApp.Services.Server
 
         }
 
-        private async void CreatedUsuario(Usuario usuario)
+        private void CreatedUsuario(Usuario usuario)
         {
             try
             {
@@ -144,7 +144,7 @@ namespace CongressoApp.Services.Server
                 var usuario = BuscarFileUsuario();
                 if (usuario != null && !string.IsNullOrEmpty(usuario.Access_token) && !string.IsNullOrEmpty(usuario.Senha))
                 {
-                    _server.ValidaToken();
+                    await _server.ValidaToken().ConfigureAwait(false);
                     if (_server.StatusCode != System.Net.HttpStatusCode.Unauthorized)
                     {
                         return true;
@@ -214,7 +214,7 @@ namespace CongressoApp.Services.Server
 
                     if (usuario != null && !string.IsNullOrEmpty(usuario.Access_token))
                     {
-                        DadosUsuario(usuario.Access_token);
+                        await DadosUsuario(usuario.Access_token).ConfigureAwait(false);
                         return true;
                     }
                     else

@@ -28,13 +28,13 @@ namespace CongressoApp.Services.Server
         public bool Status { get; private set; }
         public HttpStatusCode StatusCode { get; set; }
         public string Message { get; set; }
-        public ServerConection(string host = null)
+        public ServerConection(string host = null) : this()
         {
             if (!string.IsNullOrEmpty(host))
                 HostServer = host;
 
         }
-        public async void Cadastrar(string controller, T obj)
+        public async Task Cadastrar(string controller, T obj)
         {
             try
             {
@@ -171,7 +171,7 @@ namespace CongressoApp.Services.Server
             }
         }
 
-        public async void ValidaToken()
+        public async Task ValidaToken()
         {
             try
             {
@@ -184,7 +184,7 @@ namespace CongressoApp.Services.Server
                     var response = client.SendAsync(request).Result;
                     if (response.StatusCode == HttpStatusCode.Unauthorized)
                     {
-                        var teste = await new Auth().AutoToken(UserDb.Login, UserDb.Senha);
+                        var teste = await new Auth().AutoToken(UserDb.Login, UserDb.Senha).ConfigureAwait(false);
                         if (teste)
                         {
                             this.UserDb = userRepository.Get();
@@ -200,8 +200,6 @@ namespace CongressoApp.Services.Server
             {
                 Status = false;
                 Message = e.Message;
-                UserDb.Access_token = null;
-                userRepository.Update(UserDb);
             }
 
         }
