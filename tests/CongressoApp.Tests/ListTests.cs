@@ -34,6 +34,8 @@ namespace CongressoApp.Tests
             Assert.Null(palestrantes[1].Imgbase64);
             Pesquisar(pagina, "CARLA");
             Assert.Equal("Carla Mendes", Assert.Single(Lista<Palestrante>(pagina, 1)).Nome);
+            Pesquisar(pagina, "a");
+            Lista<Palestrante>(pagina, 2);
             Pesquisar(pagina, "");
             Lista<Palestrante>(pagina, 2);
         }
@@ -87,6 +89,8 @@ namespace CongressoApp.Tests
 
             Lista<Telefones>(pagina, 0);
             Assert.Contains("Nenhum Telefone Encontrado: xyz", Textos(pagina));
+            Pesquisar(pagina, "x");
+            Assert.Equal("Táxi Cooperativa", Assert.Single(Lista<Telefones>(pagina, 1)).Descricao);
         }
 
         [Fact]
@@ -111,7 +115,8 @@ namespace CongressoApp.Tests
         {
             Clicar(Atual, "Meus Artigos");
             var pagina = Na<ArtigosView>();
-            Lista<Artigo>(pagina, 2);
+            Pesquisar(pagina, "mobilidade");
+            Assert.Equal(102, Assert.Single(Lista<Artigo>(pagina, 1)).Id);
             Pesquisar(pagina, "xyz");
             Lista<Artigo>(pagina, 0);
             Assert.Contains("Nenhum artigo Públicado por este Usuário", Textos(pagina));

@@ -98,6 +98,7 @@ namespace CongressoApp.ViewModel.Listas
 
 
         ServerConection<Artigo> _serverConection = new ServerConection<Artigo>();
+        List<Artigo> todosArtigos = new List<Artigo>();
 
 
         /// <summary>
@@ -108,15 +109,14 @@ namespace CongressoApp.ViewModel.Listas
             CarregaArtigos();
         }
         /// <summary>
-        /// Filters the list that is currently shown, not the full server list. Typing narrows the
-        /// results, but deleting characters does not widen them. Only an empty search reloads from
-        /// the server.
+        /// Filters the full list of the last load, which is empty until the request returns. Only
+        /// an empty search reloads from the server.
         /// </summary>
         private void Buscar()
         {
             if (!string.IsNullOrEmpty(Pesquisar))
             {
-                Artigos = Artigos.FindAll(x => x.Titulo.ToLower().Contains(Pesquisar.ToLower()));
+                Artigos = todosArtigos.FindAll(x => x.Titulo.ToLower().Contains(Pesquisar.ToLower()));
                 CarregaMessage();
 
             }
@@ -143,9 +143,12 @@ namespace CongressoApp.ViewModel.Listas
             IsLoading = true;
 
 
-            Artigos = await _serverConection.GetAllAsync("api/artigos");
+            Artigos = todosArtigos = await _serverConection.GetAllAsync("api/artigos");
             // Must run after Artigos is replaced, because it reads the new Count.
             CarregaMessage();
+            // A search typed while the list was loading applies to the new list.
+            if (!string.IsNullOrEmpty(Pesquisar))
+                Buscar();
             IsLoading = false;
 
         }

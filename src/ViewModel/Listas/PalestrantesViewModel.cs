@@ -61,6 +61,7 @@ namespace CongressoApp.ViewModel.Listas
             }
         }
         public string _pesquisar { get; set; }
+        List<Palestrante> todosPalestrantes = new List<Palestrante>();
 
         public PalestrantesViewModel()
         {
@@ -70,14 +71,14 @@ namespace CongressoApp.ViewModel.Listas
             CarregarListaPalestrantes();
         }
         /// <summary>
-        /// Filters by name over the list that is currently shown. Only an empty search reloads
+        /// Filters by name over the full list of the last load. Only an empty search reloads
         /// everything.
         /// </summary>
         private void Buscar()
         {
             if (!string.IsNullOrEmpty(Pesquisar))
             {
-                Palestrantes = Palestrantes.FindAll(x => x.Nome.ToLower().Contains(Pesquisar.ToLower()));
+                Palestrantes = todosPalestrantes.FindAll(x => x.Nome.ToLower().Contains(Pesquisar.ToLower()));
 
             }
             else
@@ -90,7 +91,7 @@ namespace CongressoApp.ViewModel.Listas
         {
             IsLoading = true;
 
-            Palestrantes = await new ServerConection<Palestrante>().GetAllAsync("api/PortalPalestrantes");
+            Palestrantes = todosPalestrantes = await new ServerConection<Palestrante>().GetAllAsync("api/PortalPalestrantes");
             // A null result skips decoding, and IsLoading is still reset.
             if (Palestrantes != null)
                 if (Palestrantes.Count >= 1)
@@ -99,10 +100,10 @@ namespace CongressoApp.ViewModel.Listas
                     {
                         if (!string.IsNullOrEmpty(item.Imagem))
                         {
-                            // The data URI prefix must be removed first, because
-                            // Convert.FromBase64String rejects it. Only the PNG prefix is removed,
-                            // and Imagem is left holding the bare base64 text.
-                            item.Imagem = item.Imagem.Replace("data:image/png;base64,", "");
+                            // The data URI prefix, up to its comma, must be removed first, because
+                            // Convert.FromBase64String rejects it. Imagem is left holding the bare
+                            // base64 text.
+                            item.Imagem = item.Imagem.Substring(item.Imagem.IndexOf(',') + 1);
                             byte[] ImagemData = Convert.FromBase64String(item.Imagem);
                             // The factory builds a new stream on each call from the captured
                             // bytes, so the source can be read more than once.
@@ -111,6 +112,9 @@ namespace CongressoApp.ViewModel.Listas
 
                     }
                 }
+            // A search typed while the list was loading applies to the new list.
+            if (!string.IsNullOrEmpty(Pesquisar))
+                Buscar();
             IsLoading = false;
 
         }

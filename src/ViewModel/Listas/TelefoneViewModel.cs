@@ -86,6 +86,7 @@ namespace CongressoApp.ViewModel.Listas
         }
         public string _pesquisar { get; set; }
         ServerConection<Telefones> _server = new ServerConection<Telefones>();
+        List<Telefones> todosTelefones = new List<Telefones>();
         public TelefoneViewModel()
         {
             CarregaLista();
@@ -93,7 +94,7 @@ namespace CongressoApp.ViewModel.Listas
 
         }
         /// <summary>
-        /// Filters the list that is currently shown. Clearing the search reloads from the server,
+        /// Filters the full list of the last load. Clearing the search reloads from the server,
         /// which also recomputes the message.
         /// </summary>
         private void PesquisaTelefone()
@@ -102,7 +103,7 @@ namespace CongressoApp.ViewModel.Listas
             {
                 // Only the category match trims the search text. The description match uses the
                 // text as typed.
-                Telefones = Telefones.Where(x => x.Descricao.ToLower().Contains(Pesquisar.ToLower()) || x.Categoria.ToLower().Contains(Pesquisar.ToLower().Trim())).ToList();
+                Telefones = todosTelefones.Where(x => x.Descricao.ToLower().Contains(Pesquisar.ToLower()) || x.Categoria.ToLower().Contains(Pesquisar.ToLower().Trim())).ToList();
                 messagePesquisa();
 
             }
@@ -150,14 +151,15 @@ namespace CongressoApp.ViewModel.Listas
             }
             foreach (var item in telefones)
             {
-                // && binds tighter than ||, so this reads as (all Longitude and Latitude checks)
-                // || (Latitude is double).
-                if (item.Longitude is double && item.Longitude != 0 && item.Latitude != 0 || item.Latitude is double)
+                if (item.Longitude is double && item.Longitude != 0 && item.Latitude != 0 && item.Latitude is double)
                     item.Localizacao = true;
             }
-            Telefones = telefones;
+            Telefones = todosTelefones = telefones;
             // The message state is recomputed after every reload so it matches the new list.
             messagePesquisa();
+            // A search typed while the list was loading applies to the new list.
+            if (!string.IsNullOrEmpty(Pesquisar))
+                PesquisaTelefone();
 
             IsLoading = false;
 
