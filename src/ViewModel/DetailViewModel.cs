@@ -21,7 +21,7 @@ namespace CongressoApp.ViewModel
         {
             // CanCancelar always returns true, so these commands are never disabled.
             TelefoneCommand = new Command(AbrirTelefones, CanCancelar);
-            ArtigosCommand = new Command(AbrirArtigoss, CanCancelar);
+            ArtigosCommand = new Command(AbrirArtigos, CanCancelar);
             PalestrantesCommand = new Command(AbrirPalestrantes, CanCancelar);
             CronogramaCommand = new Command(AbrirCronogramas, CanCancelar);
         }
@@ -42,7 +42,7 @@ namespace CongressoApp.ViewModel
         {
             await App.NavigationMaster(new TelefonesView());
         }
-        private async void AbrirArtigoss()
+        private async void AbrirArtigos()
         {
             await App.NavigationMaster(new ArtigosView());
         }

@@ -36,8 +36,8 @@ namespace CongressoApp.Services.Server
                     var request = new HttpRequestMessage(HttpMethod.Post, autentica);
                     request.Content = content;
 
-                    var handler = new HttpClient();
-                    var response = await handler.SendAsync(request);
+                    var client = new HttpClient();
+                    var response = await client.SendAsync(request);
 
                     var result = await response.Content.ReadAsStringAsync();
                     var usuario = JsonConvert.DeserializeObject<Usuario>(result);
@@ -72,12 +72,12 @@ namespace CongressoApp.Services.Server
             {
                 string pathComplet = string.Format("{0}api/Usuarios", _server.HostServer);
 
-                var handle = new HttpClient();
+                var client = new HttpClient();
 
                 var requestDono = new HttpRequestMessage(HttpMethod.Options, pathComplet);
                 string connection = string.Format("bearer {0}", token);
-                handle.DefaultRequestHeaders.Add("Authorization", connection);
-                var responseDono = await handle.SendAsync(requestDono).ConfigureAwait(false);
+                client.DefaultRequestHeaders.Add("Authorization", connection);
+                var responseDono = await client.SendAsync(requestDono).ConfigureAwait(false);
                 var resultDono = await responseDono.Content.ReadAsStringAsync().ConfigureAwait(false);
                 var usuario = JsonConvert.DeserializeObject<Usuario>(resultDono);
                 usuario.Access_token = token;
@@ -206,8 +206,8 @@ namespace CongressoApp.Services.Server
                     var request = new HttpRequestMessage(HttpMethod.Post, autentica);
                     request.Content = content;
 
-                    var handler = new HttpClient();
-                    var response = handler.SendAsync(request).Result;
+                    var client = new HttpClient();
+                    var response = client.SendAsync(request).Result;
 
                     var result =await response.Content.ReadAsStringAsync();
                     var usuario = JsonConvert.DeserializeObject<Usuario>(result);

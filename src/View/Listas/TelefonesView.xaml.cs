@@ -9,7 +9,7 @@ namespace CongressoApp.View.Listas {
 			InitializeComponent ();
 			BindingContext = new CongressoApp.ViewModel.Listas.TelefoneViewModel ();
 
-			ListaTel.ItemTapped += async (DataObjectMethodType, e) => {
+			ListaTel.ItemTapped += async (sender, e) => {
 
 				Model.Telefones telefones = e.Item as Model.Telefones;
 				// The popup push is not awaited; an item that is not Model.Telefones reaches the

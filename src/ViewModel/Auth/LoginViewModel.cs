@@ -108,16 +108,16 @@ namespace CongressoApp.ViewModel.Auth
         /// </summary>
         private bool ValidaCampos()
         {
-            var List = new List<ValidationResult>();
+            var erros = new List<ValidationResult>();
             var info = new ValidationContext(Usuario);
-            bool ValidarUser = Validator.TryValidateObject(Usuario, info, List);
+            Validator.TryValidateObject(Usuario, info, erros);
 
-            if (List.Count > 0)
+            if (erros.Count > 0)
             {
                 string ReturnMessage = string.Empty;
-                foreach (var User in List)
+                foreach (var erro in erros)
                 {
-                    ReturnMessage += User.ErrorMessage + "\n";
+                    ReturnMessage += erro.ErrorMessage + "\n";
                    
                 }
                 // Not awaited; false is returned while the alert is still showing.

@@ -78,7 +78,7 @@ namespace CongressoApp.ViewModel.Forms
             Artigo = artigo;
             // Bindings get an empty list rather than null until the request returns.
             SolicitacaoDeCorrecao = new List<SolicitacaoDeCorrecao>();
-            CarredaDados();
+            CarregaDados();
            
 
 
@@ -88,7 +88,7 @@ namespace CongressoApp.ViewModel.Forms
         /// Started from the constructor without being awaited, so the view first binds the empty
         /// list and receives the server list when the request completes.
         /// </summary>
-        private async void CarredaDados()
+        private async void CarregaDados()
         {
             SolicitacaoDeCorrecao = await _serverConection.GetAllAsync($"api/SolicitacaoCorrecao/{Artigo.Id}");
             // List.Reverse works in place after the setter has already raised PropertyChanged, so
