@@ -78,6 +78,7 @@ namespace CongressoApp.Tests
             Iniciar();
             Entrar("ana", "ana123");
             Guardado("ana");
+            Na<Detail>();
             Menu(5);
             Na<Login>();
             Entrar("bruno", "bruno123");
@@ -93,6 +94,7 @@ namespace CongressoApp.Tests
             Iniciar();
             Entrar("ana", "ana123");
             var antigo = Guardado("ana").Access_token;
+            Na<Detail>();
             System.Environment.SetEnvironmentVariable("CONGRESSO_API_URL", "http://127.0.0.1:1/");
             Iniciar();
             Assert.Equal(antigo, new Repository<User>().Get().Access_token);
