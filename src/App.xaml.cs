@@ -15,7 +15,6 @@ namespace CongressoApp
         /// The navigation helpers dereference this, so it must be assigned before any of them runs.
         /// </summary>
         public static MasterDetailPage MasterPageApp;
-        Page page;
         Auth _auth = new Auth();
 
         public static async Task NavigationMaster(Page page)
@@ -45,14 +44,12 @@ namespace CongressoApp
             // Blocks until auto-login finishes, so the first page is chosen before MainPage is
             // set.
             if (_auth.AutoLogin().Result)
-                page = new MasterDetail();
+                MainPage = new MasterDetail();
             else
-                page = new NavigationPage(new Login()) { 
+                MainPage = new NavigationPage(new Login()) { 
                     BarBackgroundColor = Color.FromHex("#563E7C"),
                     BarTextColor = Color.White
                 };
-
-            MainPage = page;
 
             MainPage.BackgroundColor = Color.White;
            

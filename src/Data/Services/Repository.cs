@@ -17,8 +17,7 @@ namespace CongressoApp.Data.Services
             try
             {
                 // Returns null when the table is empty; which row comes first is not ordered here.
-                var obj = Db?.Conexao?.Table<T>()?.FirstOrDefault();
-                return obj;
+                return Db?.Conexao?.Table<T>()?.FirstOrDefault();
             }
             catch (Exception ex)
             {

@@ -53,7 +53,7 @@ namespace CongressoApp.Services.Server
                     if (response.IsSuccessStatusCode)
                     {
                         Status = true;
-                        var conteudo = JsonConvert.DeserializeObject(await response.Content.ReadAsStringAsync());
+                        JsonConvert.DeserializeObject(await response.Content.ReadAsStringAsync());
                     }
                     else
                     {
@@ -83,9 +83,7 @@ namespace CongressoApp.Services.Server
                     if (response.IsSuccessStatusCode)
                     {
                         Status = true;
-                        var Lista = JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
-
-                        return Lista;
+                        return JsonConvert.DeserializeObject<T>(await response.Content.ReadAsStringAsync());
                     }
                     else
                     {
@@ -117,9 +115,7 @@ namespace CongressoApp.Services.Server
                     if (response.IsSuccessStatusCode)
                     {
                         Status = true;
-                        var Lista = JsonConvert.DeserializeObject<List<T>>(await response.Content.ReadAsStringAsync());
-
-                        return Lista;
+                        return JsonConvert.DeserializeObject<List<T>>(await response.Content.ReadAsStringAsync());
                     }
                     else
                     {
@@ -151,9 +147,7 @@ namespace CongressoApp.Services.Server
                     if (response.IsSuccessStatusCode)
                     {
                         Status = true;
-                        var Lista = JsonConvert.DeserializeObject<List<T>>(await response.Content.ReadAsStringAsync());
-
-                        return Lista;
+                        return JsonConvert.DeserializeObject<List<T>>(await response.Content.ReadAsStringAsync());
                     }
                     else
                     {
@@ -184,8 +178,7 @@ namespace CongressoApp.Services.Server
                     var response = client.SendAsync(request).Result;
                     if (response.StatusCode == HttpStatusCode.Unauthorized)
                     {
-                        var teste = await new Auth().AutoToken(UserDb.Login, UserDb.Senha).ConfigureAwait(false);
-                        if (teste)
+                        if (await new Auth().AutoToken(UserDb.Login, UserDb.Senha).ConfigureAwait(false))
                         {
                             this.UserDb = userRepository.Get();
                         }

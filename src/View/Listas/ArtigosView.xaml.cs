@@ -21,8 +21,7 @@ namespace CongressoApp.View.Listas
                 // The tapped item is cast with as, so a non-Artigo item yields null and that null
                 // is passed on to ArtigoView.
                 Artigo artigo = e.Item as Artigo;
-                var page = new ArtigoView(artigo);
-                App.NavigationMasterPush(page);
+                App.NavigationMasterPush(new ArtigoView(artigo));
             };
         }
     }

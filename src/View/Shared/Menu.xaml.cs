@@ -19,7 +19,6 @@ namespace CongressoApp.View.Shared
             lista.ItemTapped += (sender, e) =>
             {
                 var item = e.Item as CongressoApp.Model.Menu;
-                var pagina = item.Pagina;
                     // Sign-out runs before navigation, and the logout entry still opens its own
                     // page afterwards.
                     if(item.Nome == "Sair")
@@ -29,7 +28,7 @@ namespace CongressoApp.View.Shared
                 
                 // Pagina must be a Page subtype with a public parameterless constructor, or
                 // creating it or the cast throws.
-                App.NavigationMaster((Page)Activator.CreateInstance(pagina));
+                App.NavigationMaster((Page)Activator.CreateInstance(item.Pagina));
             };
         }
     }

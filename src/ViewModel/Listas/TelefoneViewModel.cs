@@ -126,7 +126,7 @@ namespace CongressoApp.ViewModel.Listas
                 }
                 else
                 {
-                    Message = $"Nenhum Telefone Encontrado";
+                    Message = "Nenhum Telefone Encontrado";
                 }
 
                 IsMessage = true;
@@ -147,7 +147,7 @@ namespace CongressoApp.ViewModel.Listas
             // is also empty, it is kept.
             if (telefones.Count == 0)
             {
-                telefones = await _server.GetAllAsync("api/telefones");
+                telefones = await _server.GetAllAsync(url);
             }
             foreach (var item in telefones)
             {
