@@ -47,7 +47,7 @@ namespace CongressoApp
                 MainPage = new MasterDetail();
             else
                 MainPage = new NavigationPage(new Login()) { 
-                    BarBackgroundColor = Color.FromHex("#563E7C"),
+                    BarBackgroundColor = (Color)Resources["roxoCongresso"],
                     BarTextColor = Color.White
                 };
 
