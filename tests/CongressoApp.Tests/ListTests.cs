@@ -29,7 +29,7 @@ namespace CongressoApp.Tests
             Clicar(Atual, "Palestrantes");
             var pagina = Na<PalestrantesView>();
 
-            var palestrantes = Lista<Palestrante>(pagina, 2);
+            var palestrantes = Esperar(() => Lista<Palestrante>(pagina, 2), l => l[0].Imgbase64 != null);
             Assert.IsType<StreamImageSource>(palestrantes[0].Imgbase64);
             Assert.Null(palestrantes[1].Imgbase64);
             Pesquisar(pagina, "CARLA");
@@ -104,7 +104,7 @@ namespace CongressoApp.Tests
             Tocar(pagina, 0);
 
             var artigo = Na<ArtigoView>();
-            var correcoes = Lista<SolicitacaoDeCorrecao>(artigo, 2);
+            var correcoes = Esperar(() => Lista<SolicitacaoDeCorrecao>(artigo, 2), l => l.All(c => c.StatusSolicitacao != null));
             Assert.Equal(new[] { "Revisar as referências|Aguardando Correção|#563E7C", "Ajustar o resumo|Corrigido|Green" },
                 correcoes.Select(c => $"{c.Texto}|{c.StatusSolicitacao}|{c.BackgroundColor}"));
             Assert.DoesNotContain("Nenhuma correção lançada", Textos(artigo));
