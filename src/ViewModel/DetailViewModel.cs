@@ -19,11 +19,11 @@ namespace CongressoApp.ViewModel
         public Command CronogramaCommand { get; set; }
         public DetailViewModel()
         {
-            // CanCancelar always returns true, so these commands are never disabled.
-            TelefoneCommand = new Command(AbrirTelefones, CanCancelar);
-            ArtigosCommand = new Command(AbrirArtigos, CanCancelar);
-            PalestrantesCommand = new Command(AbrirPalestrantes, CanCancelar);
-            CronogramaCommand = new Command(AbrirCronogramas, CanCancelar);
+            // PodeExecutar always returns true, so these commands are never disabled.
+            TelefoneCommand = new Command(AbrirTelefones, PodeExecutar);
+            ArtigosCommand = new Command(AbrirArtigos, PodeExecutar);
+            PalestrantesCommand = new Command(AbrirPalestrantes, PodeExecutar);
+            CronogramaCommand = new Command(AbrirCronogramas, PodeExecutar);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace CongressoApp.ViewModel
             await App.NavigationMaster(new ArtigosView());
         }
 
-        private bool CanCancelar()
+        private bool PodeExecutar()
         {
             return true;
         }

@@ -62,9 +62,9 @@ namespace CongressoApp.ViewModel.Auth
         {
             IsLoading = false;
             Usuario = new Usuario();
-            // CanCancelar always returns true, so both commands stay enabled.
-            LogarCommand = new Command(Logar, CanCancelar);
-            SenhaCommand = new Command(Senha, CanCancelar);
+            // PodeExecutar always returns true, so both commands stay enabled.
+            LogarCommand = new Command(Logar, PodeExecutar);
+            SenhaCommand = new Command(Senha, PodeExecutar);
         }
 
         public void  Senha()
@@ -126,7 +126,7 @@ namespace CongressoApp.ViewModel.Auth
             }
             return true;
         }
-        public bool CanCancelar()
+        public bool PodeExecutar()
         {
             return true;
         }

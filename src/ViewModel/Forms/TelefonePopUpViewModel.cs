@@ -29,10 +29,10 @@ namespace CongressoApp.ViewModel.Forms
             #endregion
 
             #region COMMAND
-            LigarTelefone = new Command(LigarParaFixo, CanCancelar);
-            LigarCelular = new Command(LigarParaCelular, CanCancelar);
-            AbrirMapa = new Command(AbrirMaps, CanCancelar);
-            Fechar = new Command(FecharModal, CanCancelar);
+            LigarTelefone = new Command(LigarParaFixo, PodeExecutar);
+            LigarCelular = new Command(LigarParaCelular, PodeExecutar);
+            AbrirMapa = new Command(AbrirMaps, PodeExecutar);
+            Fechar = new Command(FecharModal, PodeExecutar);
             #endregion
         }
 
@@ -72,7 +72,7 @@ namespace CongressoApp.ViewModel.Forms
 
         }
 
-        bool CanCancelar()
+        bool PodeExecutar()
         {
             return true;
         }
